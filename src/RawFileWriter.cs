@@ -1,0 +1,16 @@
+using System.IO;
+
+internal sealed class RawFileWriter : FrameSink
+{
+    private string path;
+    private FileStream stream;
+
+    /// <summary>
+    /// The file is created or truncated as soon as the writer is constructed.
+    /// </summary>
+    public RawFileWriter(string path)
+    {
+        this.path = path;
+        stream = new FileStream(path, FileMode.Create, FileAccess.Write, FileShare.Read, 65536);
+    }
+}
