@@ -19,4 +19,19 @@ public sealed class ConfigFile
     {
         FilePath = path;
     }
+
+    public void IniWriteValue(string section, string key, string value)
+    {
+        WritePrivateProfileString(section, key, value, FilePath);
+    }
+
+    /// <summary>
+    /// A missing file, section or key reads as an empty string.
+    /// </summary>
+    public string IniReadValue(string section, string key)
+    {
+        StringBuilder result = new StringBuilder(255);
+        GetPrivateProfileString(section, key, string.Empty, result, result.Capacity, FilePath);
+        return result.ToString();
+    }
 }

@@ -219,7 +219,7 @@ public sealed class DownloaderForm : Form
         {
             using (ArchiveReader reader = new ArchiveReader(Path.GetFullPath(fileName)))
             {
-                reader.Extract(new ExtractCallback(DownloaderForm.GetTargetPath));
+                reader.Parse(new ExtractCallback(DownloaderForm.GetTargetPath));
             }
         }
         catch (Exception ex)
@@ -296,11 +296,11 @@ public sealed class DownloaderForm : Form
                 try
                 {
                     videoInfo = PackageInfo.Load(channel);
-                    videoTitle = videoInfo.GetTitle();
+                    videoTitle = videoInfo.FileName();
                     // In extract mode only the extract entries have to exist, and in download mode
                     // only the download entries. If the needed list is empty, the catch below
                     // reports it and the form resets.
-                    if ((extractMode == true && videoInfo.GetExtractEntries().Length == 0) || (extractMode == false && videoInfo.GetDownloadEntries().Length == 0))
+                    if ((extractMode == true && videoInfo.GetAudioTracks().Length == 0) || (extractMode == false && videoInfo.GetTracks().Length == 0))
                     {
                         throw new Exception("Hmmm! Sorry! No download links found on YouTube.");
                     }
@@ -333,14 +333,14 @@ public sealed class DownloaderForm : Form
                         using (File.Create(fullFileName)) { }
                     }
                     catch (Exception) { }
-                    url = videoInfo.GetExtractEntries()[index - 1].GetUrl();
+                    url = videoInfo.GetAudioTracks()[index - 1].Url();
                     // The temp file is deleted after extraction in Download_Completed, or after a
                     // cancel or a failure.
                     downloadPath = Path.GetTempFileName();
                 }
                 else
                 {
-                    url = videoInfo.GetDownloadEntries()[index - 1].GetUrl();
+                    url = videoInfo.GetTracks()[index - 1].Url();
                     downloadPath = fullFileName;
                 }
 
@@ -412,9 +412,9 @@ public sealed class DownloaderForm : Form
         {
             saveAs.FileName = String.IsNullOrEmpty(videoTitle) ? "youtube_video" : videoTitle;
             string videoFilter = String.Empty;
-            foreach (PackageEntry q in videoInfo.GetDownloadEntries())
+            foreach (PackageEntry q in videoInfo.GetTracks())
             {
-                videoFilter += GetVideoQualityFormat(q.GetFormat());
+                videoFilter += GetVideoQualityFormat(q.KindCode());
             }
             videoFilter = videoFilter.Substring(0, videoFilter.Length - 1);
             saveAs.Filter = videoFilter;
@@ -425,13 +425,13 @@ public sealed class DownloaderForm : Form
             saveAs.FileName = String.IsNullOrEmpty(videoTitle) ? "youtube_audio" : videoTitle;
             string audioFilter = String.Empty;
             int count = 0;
-            foreach (PackageEntry q in videoInfo.GetDownloadEntries())
+            foreach (PackageEntry q in videoInfo.GetTracks())
             {
-                audioFilter += GetVideoQualityFormat(q.GetFormat());
+                audioFilter += GetVideoQualityFormat(q.KindCode());
                 count++;
                 // Format 35 is preselected when it is offered. count equals the 1-based filter
                 // position of the entry just added.
-                if (q.GetFormat() == 35) saveAs.FilterIndex = count;
+                if (q.KindCode() == 35) saveAs.FilterIndex = count;
             }
             // With no download entries the filter stays empty, and the trim is skipped so that
             // Substring is never called on an empty string.

@@ -114,8 +114,8 @@ public sealed class HelpDialog : System.Windows.Forms.Form
                 this.SetLicensePath(Application.StartupPath.ToString() + StringDecoder.Decode(-1266275907));
                 ConfigFile config = new ConfigFile(this.GetLicensePath());
                 // Name and key go to the same section, with the key written second.
-                config.Write(StringDecoder.Decode(-1266275958), StringDecoder.Decode(-1266275937), this.nameTextBox.Text.ToString());
-                config.Write(StringDecoder.Decode(-1266275958), StringDecoder.Decode(-1266275853), this.keyTextBox.Text.ToString());
+                config.IniWriteValue(StringDecoder.Decode(-1266275958), StringDecoder.Decode(-1266275937), this.nameTextBox.Text.ToString());
+                config.IniWriteValue(StringDecoder.Decode(-1266275958), StringDecoder.Decode(-1266275853), this.keyTextBox.Text.ToString());
                 MessageBox.Show(StringDecoder.Decode(-1266274378));
                 this.Close();
             }

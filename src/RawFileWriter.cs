@@ -13,4 +13,19 @@ internal sealed class RawFileWriter : FrameSink
         this.path = path;
         stream = new FileStream(path, FileMode.Create, FileAccess.Write, FileShare.Read, 65536);
     }
+
+    public void Write(byte[] chunk, uint timestamp)
+    {
+        stream.Write(chunk, 0, chunk.Length);
+    }
+
+    public void Close()
+    {
+        stream.Close();
+    }
+
+    public string OutputPath
+    {
+        get { return path; }
+    }
 }

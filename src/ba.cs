@@ -1,6 +1,10 @@
 internal interface FrameSink
 {
-    void WriteBlock(byte[] data, uint length);
+    void Write(byte[] data, uint timestamp);
+
+    void Close();
+
+    string OutputPath { get; }
 }
 
 /// <summary>
