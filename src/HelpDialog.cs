@@ -200,13 +200,15 @@ public sealed class HelpDialog : System.Windows.Forms.Form
         this.titleLabel.AutoSize = true;
         this.titleLabel.Font = new Font(StringDecoder.Decode(-1266275538), 10f, FontStyle.Bold, GraphicsUnit.Point, (byte) 0);
         this.titleLabel.Location = new System.Drawing.Point(139, 6);
-        this.titleLabel.Name = StringDecoder.Decode(-1266275761);
+        // Windows Forms reads a null Name as empty, but Mono's table layout looks its cells up by
+        // Name, so the two controls in titleLayout need one that is not null.
+        this.titleLabel.Name = StringDecoder.Decode(-1266275761) ?? string.Empty;
         this.titleLabel.Size = new System.Drawing.Size(142, 17);
         this.titleLabel.TabIndex = 1;
         this.titleLabel.Text = StringDecoder.Decode(-1266275573);
         this.closePictureBox.Image = ImageResources.GetCloseImage();
         this.closePictureBox.Location = new System.Drawing.Point(423, 3);
-        this.closePictureBox.Name = StringDecoder.Decode(-1266275700);
+        this.closePictureBox.Name = StringDecoder.Decode(-1266275700) ?? string.Empty;
         this.closePictureBox.Size = new System.Drawing.Size(24, 24);
         this.closePictureBox.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
         this.closePictureBox.TabIndex = 0;
