@@ -262,7 +262,7 @@ public sealed class DownloaderForm : Form
 
                 if (channel.StartsWith("https://www.youtube.com/watch"))
                 {
-                    channel = "v=" + channel.Substring(8);
+                    channel = "v=" + channel.Substring(32);
                 }
                 else
                 {
@@ -273,7 +273,8 @@ public sealed class DownloaderForm : Form
                 }
 
                 // A playlist marker is turned into a plain query separator and the share suffix is
-                // removed before the string goes to PackageInfo.Load.
+                // removed before the string becomes the query of the watch-page link that
+                // PackageInfo.Load reads the id from.
                 channel = channel.Replace("&list=", "&");
                 channel = channel.Replace("&feature=youtu.be", "");
                 if (channel.StartsWith("v=/watch"))
@@ -295,7 +296,7 @@ public sealed class DownloaderForm : Form
 
                 try
                 {
-                    videoInfo = PackageInfo.Load(channel);
+                    videoInfo = PackageInfo.Load("https://www.youtube.com/watch?" + channel);
                     videoTitle = videoInfo.FileName();
                     // In extract mode only the extract entries have to exist, and in download mode
                     // only the download entries. If the needed list is empty, the catch below
@@ -459,8 +460,10 @@ public sealed class DownloaderForm : Form
     }
 
     /// <summary>
-    /// The label depends on the mode. Formats not offered in the current mode, and unknown codes,
-    /// give an empty string and so add nothing to the filter.
+    /// The label depends on the mode. Each is a filter pair ending in "|", with the pattern of the
+    /// saved file: the container when downloading, the extracted audio in extract mode. Formats
+    /// not offered in the current mode, and unknown codes, give an empty string and so add nothing
+    /// to the filter.
     /// </summary>
     private String GetVideoQualityFormat(byte type)
     {
@@ -468,34 +471,34 @@ public sealed class DownloaderForm : Form
         switch (type)
         {
             // mp4 
-            case 18: ret = extractMode == true ? String.Empty : "MP4 640x360"; break;
-            case 22: ret = extractMode == true ? String.Empty : "MP4 HD 1280x720"; break;
-            case 37: ret = extractMode == true ? String.Empty : "MP4 Full HD 1920x1080"; break;
-            case 38: ret = extractMode == true ? String.Empty : "MP4 2K 2048 x 1080"; break;
+            case 18: ret = extractMode == true ? String.Empty : "MP4 640x360|*.mp4|"; break;
+            case 22: ret = extractMode == true ? String.Empty : "MP4 HD 1280x720|*.mp4|"; break;
+            case 37: ret = extractMode == true ? String.Empty : "MP4 Full HD 1920x1080|*.mp4|"; break;
+            case 38: ret = extractMode == true ? String.Empty : "MP4 2K 2048 x 1080|*.mp4|"; break;
 
             // flv
-            case 5: ret = extractMode == true ? "FLV 320x240 H.263/MP3" : "FLV 320x240"; break;
+            case 5: ret = extractMode == true ? "FLV 320x240 H.263/MP3|*.mp3|" : "FLV 320x240|*.flv|"; break;
 
             // 3gpp
-            case 13: ret = extractMode == true ? String.Empty : "3GP 176x144 MPEG-4 SP/AAC"; break;
-            case 17: ret = extractMode == true ? String.Empty : "3GP 176x144 MPEG-4 SP/AAC"; break;
+            case 13: ret = extractMode == true ? String.Empty : "3GP 176x144 MPEG-4 SP/AAC|*.3gp|"; break;
+            case 17: ret = extractMode == true ? String.Empty : "3GP 176x144 MPEG-4 SP/AAC|*.3gp|"; break;
 
             // webm, VP8+Vorbis
-            case 43: ret = extractMode == true ? String.Empty : "Webm 640x360 VP8/Vorbis"; break;
-            case 45: ret = extractMode == true ? String.Empty : "Webm 1280x720 VP8/Vorbis"; break;
+            case 43: ret = extractMode == true ? String.Empty : "Webm 640x360 VP8/Vorbis|*.webm|"; break;
+            case 45: ret = extractMode == true ? String.Empty : "Webm 1280x720 VP8/Vorbis|*.webm|"; break;
             // webm, HD 4K
-            case 46: ret = extractMode == true ? String.Empty : "Webm 4K 1920x1080 VP8/Vorbis"; break;
+            case 46: ret = extractMode == true ? String.Empty : "Webm 4K 1920x1080 VP8/Vorbis|*.webm|"; break;
 
             // 3D MP4, H264+AAC
-            case 82: ret = extractMode == true ? String.Empty : "3D MP4 640x360 AVC1+AAC"; break;
-            case 84: ret = extractMode == true ? String.Empty : "3D MP4 1280x720 AVC1+AAC"; break;
+            case 82: ret = extractMode == true ? String.Empty : "3D MP4 640x360 AVC1+AAC|*.mp4|"; break;
+            case 84: ret = extractMode == true ? String.Empty : "3D MP4 1280x720 AVC1+AAC|*.mp4|"; break;
 
             // other formats
-            case 6: ret = extractMode == true ? "Format 6 (audio)" : "Format 6"; break;
-            case 34: ret = extractMode == true ? "Format 34 (audio)" : "Format 34"; break;
-            case 35: ret = extractMode == true ? "Format 35 (audio)" : "Format 35"; break;
-            case 36: ret = extractMode == true ? String.Empty : "Format 36"; break;
-            case 44: ret = extractMode == true ? String.Empty : "Format 44"; break;
+            case 6: ret = extractMode == true ? "Format 6 (audio)|*.mp3|" : "Format 6|*.flv|"; break;
+            case 34: ret = extractMode == true ? "Format 34 (audio)|*.aac|" : "Format 34|*.flv|"; break;
+            case 35: ret = extractMode == true ? "Format 35 (audio)|*.aac|" : "Format 35|*.flv|"; break;
+            case 36: ret = extractMode == true ? String.Empty : "Format 36|*.3gp|"; break;
+            case 44: ret = extractMode == true ? String.Empty : "Format 44|*.webm|"; break;
             default: ret = String.Empty; break;
         }
         return ret;

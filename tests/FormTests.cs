@@ -6,13 +6,13 @@ using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
-public sealed class StartTests : IDisposable
+public sealed class FormTests : IDisposable
 {
     // Under the test host, Application.StartupPath is the host's folder, so that is where the
     // program keeps options.ini during these tests.
     private static readonly string settingsPath = Path.Combine(Application.StartupPath, "options.ini");
 
-    public StartTests()
+    public FormTests()
     {
         File.Delete(settingsPath);
     }
@@ -27,9 +27,9 @@ public sealed class StartTests : IDisposable
         return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
     }
 
-    private static void Call(object owner, string name, params object[] arguments)
+    private static object Call(object owner, string name, params object[] arguments)
     {
-        owner.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, arguments);
+        return owner.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, arguments);
     }
 
     // Show raises Load, which reads options.ini as a start does.
@@ -155,6 +155,26 @@ public sealed class StartTests : IDisposable
 
             Assert.IsType<HelpDialog>(Assert.Single(dialogs));
             Assert.Equal("/tmp/videos/", form.GetSavedVersion());
+        }
+    }
+
+    [Fact]
+    public void EveryQualityLabelMakesAFilterTheSaveDialogTakes()
+    {
+        using (DownloaderForm form = new DownloaderForm())
+        using (SaveFileDialog dialog = new SaveFileDialog())
+        {
+            foreach (bool extractMode in new[] { false, true })
+            {
+                form.GetType().GetField("extractMode", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, extractMode);
+                for (int code = 0; code < 256; code++)
+                {
+                    string label = (string)Call(form, "GetVideoQualityFormat", (byte)code);
+                    // ShowSaveFileDialog joins the labels and cuts the last character.
+                    if (label.Length > 0)
+                        dialog.Filter = label.Substring(0, label.Length - 1);
+                }
+            }
         }
     }
 }
