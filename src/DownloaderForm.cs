@@ -154,9 +154,9 @@ public sealed class DownloaderForm : Form
             try
             {
                 var fileInfo = new FileInfo(downloadPath);
-                // A finished file shorter than 4 bytes counts as a failed download. It is removed
-                // together with the extract target.
-                if (fileInfo.Length < 4)
+                // A transfer that ended in an error, or a finished file shorter than 4 bytes, counts
+                // as a failed download. It is removed together with the extract target.
+                if (e.Error != null || fileInfo.Length < 4)
                 {
                     MessageBox.Show("ERROR!\r\n- Sorry! This video cannot be downloaded or does not exist on youtube!\r\n- Please check the VideoID or YouTube URL.", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     fileInfo = null;
@@ -169,6 +169,8 @@ public sealed class DownloaderForm : Form
                         File.Delete(downloadPath);
                     }
                     catch (Exception) { }
+                    ResetControls();
+                    return;
                 }
                 else
                 {
@@ -381,9 +383,10 @@ public sealed class DownloaderForm : Form
                 MessageBox.Show("YouTubeID or URL is required!");
             }
         }
-        catch (Exception)
+        catch (Exception ex)
         {
-
+            MessageBox.Show("ERROR!\r\n" + ex.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            ResetControls();
         }
     }
 

@@ -129,6 +129,41 @@ public sealed class FormTests : IDisposable
     }
 
     [Fact]
+    public void AFailedFirstStartClickShowsItsErrorAndResetsTheForm()
+    {
+        using (DownloaderForm form = Start())
+        {
+            List<Form> boxes = CloseModals(() => Field<Button>(form, "convertButton").PerformClick());
+
+            Assert.StartsWith("ERROR!", MessageText(Assert.Single(boxes)));
+            Assert.False(Field<bool>(form, "extractMode"));
+        }
+    }
+
+    // Code behind the licence check: the completion handler after a finished transfer and after
+    // one that broke off.
+    [Fact]
+    public void CompletionKeepsAFinishedDownloadAndRemovesABrokenOffOne()
+    {
+        string file = Path.GetTempFileName();
+        File.WriteAllBytes(file, new byte[5000]);
+        using (DownloaderForm form = Start())
+        {
+            form.GetType().GetField("downloadPath", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, file);
+            Assert.Empty(CloseModals(() => Call(form, "Download_Completed", form, new System.ComponentModel.AsyncCompletedEventArgs(null, false, null))));
+            Assert.True(File.Exists(file));
+            Assert.Equal("Download Completed", Field<Label>(form, "statusLabel").Text);
+
+            System.ComponentModel.AsyncCompletedEventArgs broken = new System.ComponentModel.AsyncCompletedEventArgs(new System.Net.WebException("Expecting chunk trailer."), false, null);
+            List<Form> boxes = CloseModals(() => Call(form, "Download_Completed", form, broken));
+
+            Assert.StartsWith("ERROR!", MessageText(Assert.Single(boxes)));
+            Assert.False(File.Exists(file));
+            Assert.Equal(string.Empty, Field<Label>(form, "statusLabel").Text);
+        }
+    }
+
+    [Fact]
     public void HelpDialogRefusesATypedKey()
     {
         using (HelpDialog dialog = new HelpDialog())
