@@ -545,7 +545,7 @@ public sealed class DownloaderForm : Form
         if (System.IO.File.Exists(GetSettingsFilePath()) == false)
         {
             // Create a new file     
-            System.IO.File.Create(GetSettingsFilePath());
+            System.IO.File.Create(GetSettingsFilePath()).Close();
             MyIni = new ConfigFile(GetSettingsFilePath());
             MyIni.IniWriteValue("Settings", "saveTo", "c:\\youtube\\");
             MyIni.IniWriteValue("Settings", "lastURL", "c:\\youtube\\");

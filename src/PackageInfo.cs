@@ -120,9 +120,9 @@ internal sealed class PackageInfo
     private string Download(string url)
     {
         WebRequest request = WebRequest.Create(url);
-        HttpWebResponse response = request.GetResponse() as HttpWebResponse;
-        string body = new StreamReader(response.GetResponseStream(), Encoding.UTF8).ReadToEnd();
-        response.Close();
+        string body;
+        using (HttpWebResponse response = request.GetResponse() as HttpWebResponse)
+            body = new StreamReader(response.GetResponseStream(), Encoding.UTF8).ReadToEnd();
         return body;
     }
 
