@@ -38,7 +38,7 @@ public sealed class DownloaderForm : Form
     private Label titleLabel;
     private Button settingsButton;
     private String settingsFilePath;
-    private String savedVersion;
+    private String saveFolder;
     private String savedUrl;
     private List<String> urlList;
 
@@ -554,10 +554,10 @@ public sealed class DownloaderForm : Form
         {
             // Load the existing data 
             MyIni = new ConfigFile(GetSettingsFilePath());
-            SetSavedVersion(MyIni.IniReadValue("Settings", "saveTo"));
+            SetSaveFolder(MyIni.IniReadValue("Settings", "saveTo"));
             // An empty saveTo is written back with the default, but the value held in memory stays
             // empty until the next load.
-            if (GetSavedVersion().Length <= 0)
+            if (GetSaveFolder().Length <= 0)
             {
                 MyIni.IniWriteValue("Settings", "saveTo", "c:\\youtube\\");
             }
@@ -606,15 +606,15 @@ public sealed class DownloaderForm : Form
     {
         this.settingsFilePath = file;
     }
-    public String GetSavedVersion()
+    public String GetSaveFolder()
     {
-        String saveTo = this.savedVersion;
+        String saveTo = this.saveFolder;
         return saveTo;
     }
 
-    public void SetSavedVersion(String saveTo)
+    public void SetSaveFolder(String saveTo)
     {
-        this.savedVersion = saveTo;
+        this.saveFolder = saveTo;
     }
 
     public String GetSavedUrl()

@@ -84,7 +84,7 @@ public sealed class FormTests : IDisposable
 
         using (DownloaderForm form = Start())
         {
-            Assert.Equal(@"c:\youtube\", form.GetSavedVersion());
+            Assert.Equal(@"c:\youtube\", form.GetSaveFolder());
             Assert.Equal(@"c:\youtube\", form.GetSavedUrl());
         }
     }
@@ -189,7 +189,7 @@ public sealed class FormTests : IDisposable
             List<Form> dialogs = CloseModals(() => Field<Button>(form, "settingsButton").PerformClick());
 
             Assert.IsType<HelpDialog>(Assert.Single(dialogs));
-            Assert.Equal("/tmp/videos/", form.GetSavedVersion());
+            Assert.Equal("/tmp/videos/", form.GetSaveFolder());
         }
     }
 
