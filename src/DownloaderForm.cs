@@ -259,35 +259,34 @@ public sealed class DownloaderForm : Form
                 DisableControls();
                 statusLabel.Text = "Searching YouTube Server...";
                 statusLabel.Refresh();
-                string channel;
-                channel = urlTextBox.Text.Trim();
+                string query = urlTextBox.Text.Trim();
 
-                if (channel.StartsWith("https://www.youtube.com/watch"))
+                if (query.StartsWith("https://www.youtube.com/watch"))
                 {
-                    channel = "v=" + channel.Substring(32);
+                    query = "v=" + query.Substring(32);
                 }
                 else
                 {
-                    if (!channel.StartsWith("v="))
+                    if (!query.StartsWith("v="))
                     {
-                        channel = "v=" + channel;
+                        query = "v=" + query;
                     }
                 }
 
                 // A playlist marker is turned into a plain query separator and the share suffix is
                 // removed before the string becomes the query of the watch-page link that
                 // PackageInfo.Load reads the id from.
-                channel = channel.Replace("&list=", "&");
-                channel = channel.Replace("&feature=youtu.be", "");
-                if (channel.StartsWith("v=/watch"))
+                query = query.Replace("&list=", "&");
+                query = query.Replace("&feature=youtu.be", "");
+                if (query.StartsWith("v=/watch"))
                 {
-                    channel = channel.Replace("t=/", "&");
+                    query = query.Replace("t=/", "&");
                 }
-                else if (channel.StartsWith("v=watch"))
+                else if (query.StartsWith("v=watch"))
                 {
-                    channel = channel.Replace("&t=", "?t=");
+                    query = query.Replace("&t=", "?t=");
                 }
-                if (!channel.StartsWith("v="))
+                if (!query.StartsWith("v="))
                 {
                     MessageBox.Show("Whoa! That's not a valid YouTube Video ID!\r\nAre you sure that was a valid Youtube video?", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     ResetControls();
@@ -298,7 +297,7 @@ public sealed class DownloaderForm : Form
 
                 try
                 {
-                    videoInfo = PackageInfo.Load("https://www.youtube.com/watch?" + channel);
+                    videoInfo = PackageInfo.Load("https://www.youtube.com/watch?" + query);
                     videoTitle = videoInfo.FileName();
                     // In extract mode only the extract entries have to exist, and in download mode
                     // only the download entries. If the needed list is empty, the catch below
