@@ -414,23 +414,23 @@ public sealed class DownloaderForm : Form
         if (extractMode == true)
         {
             saveAs.FileName = String.IsNullOrEmpty(videoTitle) ? "youtube_video" : videoTitle;
-            string videoFilter = String.Empty;
+            string filter = String.Empty;
             foreach (PackageEntry q in videoInfo.GetTracks())
             {
-                videoFilter += GetVideoQualityFormat(q.KindCode());
+                filter += GetVideoQualityFormat(q.KindCode());
             }
-            videoFilter = videoFilter.Substring(0, videoFilter.Length - 1);
-            saveAs.Filter = videoFilter;
+            filter = filter.Substring(0, filter.Length - 1);
+            saveAs.Filter = filter;
             saveAs.DefaultExt = "3gp";
         }
         else
         {
             saveAs.FileName = String.IsNullOrEmpty(videoTitle) ? "youtube_audio" : videoTitle;
-            string audioFilter = String.Empty;
+            string filter = String.Empty;
             int count = 0;
             foreach (PackageEntry q in videoInfo.GetTracks())
             {
-                audioFilter += GetVideoQualityFormat(q.KindCode());
+                filter += GetVideoQualityFormat(q.KindCode());
                 count++;
                 // Format 35 is preselected when it is offered. count equals the 1-based filter
                 // position of the entry just added.
@@ -438,11 +438,11 @@ public sealed class DownloaderForm : Form
             }
             // With no download entries the filter stays empty, and the trim is skipped so that
             // Substring is never called on an empty string.
-            if (audioFilter.Length > 0)
+            if (filter.Length > 0)
             {
-                audioFilter = audioFilter.Substring(0, audioFilter.Length - 1);
+                filter = filter.Substring(0, filter.Length - 1);
             }
-            saveAs.Filter = audioFilter;
+            saveAs.Filter = filter;
             saveAs.DefaultExt = "m4a";
         }
 
