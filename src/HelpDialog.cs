@@ -67,7 +67,7 @@ public sealed class HelpDialog : System.Windows.Forms.Form
     }
 
     [DllImport("user32.dll")]
-    public static extern int SendMessage(nint hWnd, int msg, int wParam, int lParam);
+    public static extern int SendMessage(IntPtr hWnd, int msg, int wParam, int lParam);
 
     [DllImport("user32.dll")]
     public static extern bool ReleaseCapture();
@@ -77,8 +77,7 @@ public sealed class HelpDialog : System.Windows.Forms.Form
     /// </summary>
     private void DragArea_MouseDown(object sender, MouseEventArgs e)
     {
-        bool notLeft = !(e.Button == MouseButtons.Left);
-        if (!notLeft)
+        if (e.Button == MouseButtons.Left)
         {
             // Capture is released first so the window, not this control, handles the drag that the
             // message below starts.
@@ -150,8 +149,7 @@ public sealed class HelpDialog : System.Windows.Forms.Form
     protected override void Dispose(bool disposing)
     {
         // Child components are disposed only on an explicit Dispose, not from the finalizer.
-        bool skip = !disposing || this.components == null;
-        if (!skip)
+        if (disposing && this.components != null)
         {
             this.components.Dispose();
         }
