@@ -120,10 +120,8 @@ internal sealed class PackageInfo
     private string Download(string url)
     {
         WebRequest request = WebRequest.Create(url);
-        string body;
         using (HttpWebResponse response = request.GetResponse() as HttpWebResponse)
-            body = new StreamReader(response.GetResponseStream(), Encoding.UTF8).ReadToEnd();
-        return body;
+            return new StreamReader(response.GetResponseStream(), Encoding.UTF8).ReadToEnd();
     }
 
     private void ParseStreams()
